@@ -1,0 +1,8 @@
+using UnityEngine;
+
+[System.Serializable]
+public class AudioAsset
+{
+    public string name;
+    public AudioClip audioClip;
+}

@@ -1,0 +1,6 @@
+[System.Serializable]
+public class HintContent
+{
+    public string levelName;
+    public string content;
+}

@@ -1,0 +1,8 @@
+public enum TutorialType
+{
+    Walk,
+    Jump,
+    Fire,
+    Ice,
+    MeltIce
+}
