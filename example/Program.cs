@@ -44,7 +44,7 @@ public static class Program
         string path = string.Join(" ", words, 1, n - 1);
         GameObject target = GameObject.Find(path);
         Vector2 at = numbers.Count > 1 ? new Vector2(numbers[0], numbers[1]) : (Vector2)Input.mousePosition;
-        if (target == null && path != "")
+        if (target == null && words[0] != "move" && words[0] != "wait")
         {
             Console.WriteLine("no active object at " + path);
             return;
@@ -58,7 +58,7 @@ public static class Program
             case "enter": target.SendMessage("OnTriggerEnter2D", GameObject.Find("Player").GetComponent<Collider2D>()); break;
             case "place": target.transform.position = at; ((RectTransform)target.transform).anchoredPosition = at; break;
             case "wait":
-                for (int i = 1; i < numbers[0] / Host.FrameTime; i++) Host.Step();
+                for (int i = 1; i < numbers.FirstOrDefault() / Host.FrameTime; i++) Host.Step();
                 break;
             case "show": Show(target); break;
             default: Console.WriteLine("unknown command " + words[0]); return;
