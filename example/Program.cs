@@ -107,13 +107,12 @@ public static class Program
         Add<T>(path);
     }
 
-    static AnimationClip Clip(Animation anim, string name, float length, params (float time, string functionName)[] events)
+    static void Clip(Animation anim, string name, float length, params (float time, string functionName)[] events)
     {
         AnimationClip clip = new AnimationClip { length = length };
         foreach (var e in events)
             clip.AddEvent(new AnimationEvent { time = e.time, functionName = e.functionName });
         anim.AddClip(clip, name);
-        return clip;
     }
 
     public static void BuildLevel()

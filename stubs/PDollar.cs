@@ -76,10 +76,14 @@ namespace PDollarGestureRecognizer
             for (int k = 0; k < n; k++)
             {
                 int i = (start + k) % n, nearest = -1;
+                float min = float.MaxValue;
                 for (int j = 0; j < n; j++)
-                    if (!matched[j] && (nearest < 0 || Distance(a[i], b[j]) < Distance(a[i], b[nearest]))) nearest = j;
+                {
+                    float d = Distance(a[i], b[j]);
+                    if (!matched[j] && d < min) { min = d; nearest = j; }
+                }
                 matched[nearest] = true;
-                sum += (1 - (float)k / n) * Distance(a[i], b[nearest]);
+                sum += (1 - (float)k / n) * min;
             }
             return sum;
         }
