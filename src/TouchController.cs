@@ -34,11 +34,11 @@ public class TouchController : MonoBehaviour
 
     void Update()
     {
-        // Both directions are cleared every frame, so they stay held only while a pointer is down
-        // and past the dead zone.
+        // Both directions are cleared every frame, so they stay held only in normal mode while a
+        // pointer is down and past the dead zone.
         playerInput.m_LeftDown = false;
         playerInput.m_RightDown = false;
-        if (pointerData != null)
+        if (pointerData != null && levelController.currentMode == GameMode.Normal)
         {
             currentPos = pointerData.position;
             Debug.Log(currentPos);

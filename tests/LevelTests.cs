@@ -130,7 +130,11 @@ public class LevelTests
         Assert.True(Input.m_RightDown && !Input.m_LeftDown);
         Run("move 190 200");
         Assert.False(Input.m_LeftDown || Input.m_RightDown);
-        Run("move 0 200", "up " + Canvas + "VirtualJoystick");
+        Run("move 0 200", "enter TutorialTriggers/Walk");
+        Assert.False(Input.m_LeftDown);
+        Run("wait 4");
+        Assert.True(Input.m_LeftDown);
+        Run("up " + Canvas + "VirtualJoystick");
         Assert.False(Input.m_LeftDown);
         Assert.Equal(0, indicator.anchoredPosition.x);
 
