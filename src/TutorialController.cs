@@ -129,8 +129,8 @@ public class TutorialController : MonoBehaviour
             yield return null;
         }
         levelController.currentMode = GameMode.Normal;
-        Text currentScipText = skipTutorial.GetComponentInChildren<Text>();
-        currentTween = currentScipText.DOColor(new Color(1, 1, 1, 0), 0.5f).OnComplete(
+        Text currentSkipText = skipTutorial.GetComponentInChildren<Text>();
+        currentTween = currentSkipText.DOColor(new Color(1, 1, 1, 0), 0.5f).OnComplete(
             delegate ()
             {
                 skipTutorial.SetActive(false);
