@@ -17,7 +17,7 @@ public class MultiDimentionsController : MonoBehaviour
         mainCamera = GetComponent<Camera>();
         currentScene = SceneManager.GetActiveScene();
         // The aspect is height over width, compared with 10/16.
-        windowAspect = (float)Screen.height / (float)Screen.width;
+        windowAspect = (float)Screen.height / Screen.width;
         if (windowAspect > referenceAspect)
         {
             // Screens taller than 16:10 get a larger orthographic size, keeping the 16:10 width
